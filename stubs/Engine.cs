@@ -149,11 +149,16 @@ namespace UnityEngine
         public Color GetColor(string name) => renkler.GetValueOrDefault(name);
     }
 
-    // Keeps the clips it played.
+    // No sound here: keeps and logs the clips it played.
     public class AudioSource : Behaviour
     {
         public readonly List<AudioClip> Calinanlar = new List<AudioClip>();
-        public void PlayOneShot(AudioClip clip) => Calinanlar.Add(clip);
+
+        public void PlayOneShot(AudioClip clip)
+        {
+            Calinanlar.Add(clip);
+            Debug.Log("Ses: " + clip.name);
+        }
     }
 
     // Keeps the triggers set.
