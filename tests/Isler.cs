@@ -69,7 +69,7 @@ public class Isler : OyunTesti
         Oyna("PBPBPKS", 120);
         Assert.Equal(2, O.Bolum);
         Assert.Equal("2 / 3", O.BolumAdi.text);
-        Assert.True(O.Bolumler.transform.GetChild(2).gameObject.activeSelf && O.Bolumler.transform.GetChild(3).gameObject.activeSelf);
+        Assert.True(BolumAcik(2) && BolumAcik(3));
         Assert.Equal(-20, O.IkinciSansBaslamaNoktasi);
         Assert.InRange(O.IkinciSansSkor, 1, O.Skor);
         Assert.Equal(2, O.IkinciSansBolumNo);
@@ -150,7 +150,7 @@ public class Isler : OyunTesti
         Assert.True(O.SkorImg.activeSelf && !O.EnIyiSkorImg.activeSelf);
         Assert.Equal(new[] { Y.OyunaBaslaSes, Y.OyunaBaslaSes }, Calinanlar(Y.OyunYoneticisi));
         // The levels behind, hidden on the way down, are shown again, with what lies in them.
-        Assert.True(O.Bolumler.transform.GetChild(0).gameObject.activeSelf && !O.Bolumler.transform.GetChild(2).gameObject.activeSelf);
+        Assert.True(BolumAcik(0) && !BolumAcik(2));
         Assert.True(Parca(0, 0).GetComponent<Renderer>().enabled && Parca(0, 1).GetComponent<BoxCollider2D>().enabled);
         Assert.True(Parca(2, 1).GetComponent<Renderer>().enabled);
         Assert.Equal(O.Renkler[0], O.Gokyuzu.GetColor("_Color"));

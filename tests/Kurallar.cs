@@ -55,8 +55,8 @@ public class Kurallar : OyunTesti
         Oyna("BBBS", 140);
         Assert.Equal(4, O.Bolum);
         Assert.Equal(O.Renkler[0], O.Gokyuzu.GetColor("_Color"));
-        Assert.False(O.Bolumler.transform.GetChild(0).gameObject.activeSelf || O.Bolumler.transform.GetChild(1).gameObject.activeSelf);
-        Assert.True(O.Bolumler.transform.GetChild(4).gameObject.activeSelf);
+        Assert.False(BolumAcik(0) || BolumAcik(1));
+        Assert.True(BolumAcik(4));
     }
 
     [Fact]

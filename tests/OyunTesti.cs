@@ -45,6 +45,8 @@ public abstract class OyunTesti
     // The item at a place of a level on the fall line.
     protected GameObject Parca(int bolum, int sira) => O.Bolumler.transform.GetChild(bolum).GetChild(sira).gameObject;
 
+    protected bool BolumAcik(int bolum) => O.Bolumler.transform.GetChild(bolum).gameObject.activeSelf;
+
     protected static string Gorsel(GameObject nesne) => nesne.GetComponent<Image>().sprite.name;
 
     protected AudioClip[] Calinanlar(GameObject nesne) => nesne.GetComponent<AudioSource>().Calinanlar.ToArray();
