@@ -37,6 +37,7 @@ public static class Sahne
         hareket.Dondurme = true;
         hareket.XRotMaks = hareket.YRotMaks = 360;
         hareket.ZRotMaks = 30;
+        hareket.ZRotMin = 10;
         player.AddComponent<HareketKontrolKod>();
 
         var oyunYoneticisi = new GameObject("OyunYoneticisi");

@@ -153,7 +153,9 @@ public class OyunYoneticisiKod : MonoBehaviour {
         // Clearing the checkpoint here means a second chance after a fresh start resumes from y =
         // 0 + 1.5 until a level trigger is crossed.
         Player.GetComponent<PlayerKod>().IkinciSansBaslamaNoktasi = 0f;
+        Player.GetComponent<PlayerKod>().IkinciSansSkor = 0f;
         Player.GetComponent<PlayerKod>().YanmaSayisi = 0;
+        Player.GetComponent<PlayerKod>().IkinciSansOynaButton.GetComponent<Button>().enabled = true;
         Player.GetComponent<PlayerKod>().SkorImg.gameObject.SetActive(true);
         Player.GetComponent<PlayerKod>().EnIyiSkorImg.gameObject.SetActive(false);
 
@@ -163,6 +165,8 @@ public class OyunYoneticisiKod : MonoBehaviour {
         OyunYoneticisi.GetComponent<JoystickPanelKod>().OnMouseDown();
 
         Player.GetComponent<TrailRenderer>().enabled = true;
+        // The camera stop disables the camera script; a new run follows the player again.
+        Kamera.GetComponent<KameraKontrolKod>().enabled = true;
         Player.GetComponent<PlayerKod>().RenkSirasi = 0;
         Player.GetComponent<PlayerKod>().Gokyuzu.SetColor("_Color", Player.GetComponent<PlayerKod>().Renkler[0]);
         // BolumlerKapat runs last so only the first two levels stay active after a full restart.
@@ -293,8 +297,9 @@ public class OyunYoneticisiKod : MonoBehaviour {
     public void OyunuSifirla()
     {
         // Wipes every saved value, including best score, total points, the chosen skin and the
-        // sound flag.
+        // sound flag; the level count is stored again, as Start does.
         PlayerPrefs.DeleteAll();
+        PlayerPrefs.SetInt("MaksimumBolum", MaksimumBolum);
     }
 
     public void OyundanCik()

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Tilts the player in proportion to its vertical speed while Dondurme is set, reversing direction
-/// whenever an angle passes its maximum.
+/// whenever an angle passes its maximum or minimum.
 /// </summary>
 public class PlayerHareketKontrolKod : MonoBehaviour {
 
@@ -38,7 +38,7 @@ public class PlayerHareketKontrolKod : MonoBehaviour {
             {
                 DondurmeKontrol = false;
             }
-            else if (transform.eulerAngles.x > XRotMin || transform.eulerAngles.y > YRotMin || transform.eulerAngles.z > ZRotMin)
+            else if (transform.eulerAngles.x < XRotMin || transform.eulerAngles.y < YRotMin || transform.eulerAngles.z < ZRotMin)
             {
                 DondurmeKontrol = true;
             }

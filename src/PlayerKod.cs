@@ -269,9 +269,8 @@ public class PlayerKod : MonoBehaviour {
             {
                 Engel.GetComponent<Renderer>().enabled = false;
             }
-            // The tag is set on the finish trigger itself, so it is hidden by any later loop over
-            // EngelTag objects.
-            col2D.gameObject.tag = "EngelTag";
+            // The finish trigger keeps its own tag, so a later run completes the level again.
+            col2D.gameObject.tag = "BolumBittiTag";
 
             if (Skor > PlayerPrefs.GetFloat("EnIyiSkor"))
             {

@@ -145,7 +145,7 @@ public class Isler : OyunTesti
         Assert.False(Y.OyunBittiPanel.activeSelf);
         Assert.Equal(5.7f, P.position.y);
         Assert.Equal(1, Time.timeScale);
-        Assert.Equal((0f, 0f, 1, 0, 0f, 0), (O.Skor, O.GecenSure, O.Bolum, O.YanmaSayisi, O.IkinciSansBaslamaNoktasi, O.RenkSirasi));
+        Assert.Equal((0f, 0f, 1, 0, 0f, 0f, 0), (O.Skor, O.GecenSure, O.Bolum, O.YanmaSayisi, O.IkinciSansBaslamaNoktasi, O.IkinciSansSkor, O.RenkSirasi));
         Assert.True(O.SkorKontrol && O.OyunBittiKontrol);
         Assert.True(O.SkorImg.activeSelf && !O.EnIyiSkorImg.activeSelf);
         Assert.Equal(new[] { Y.OyunaBaslaSes, Y.OyunaBaslaSes }, Calinanlar(Y.OyunYoneticisi));
@@ -242,7 +242,7 @@ public class Isler : OyunTesti
     {
         Oyna("PBPBPKS", 200);
         Y.OyunuSifirla();
-        Assert.Equal((0f, 0, 0), (PlayerPrefs.GetFloat("EnIyiSkor"), PlayerPrefs.GetInt("ToplamPuan"), PlayerPrefs.GetInt("MaksimumBolum")));
+        Assert.Equal((0f, 0, 3), (PlayerPrefs.GetFloat("EnIyiSkor"), PlayerPrefs.GetInt("ToplamPuan"), PlayerPrefs.GetInt("MaksimumBolum")));
     }
 
     [Fact]

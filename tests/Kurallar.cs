@@ -35,6 +35,12 @@ public class Kurallar : OyunTesti
         Assert.Equal(0, O.YanmaSayisi);
         Assert.False(O.IkinciSansOynaButton.GetComponent<Button>().enabled);
         Assert.Equal("gameover-play-ad-0", Gorsel(O.IkinciSansOynaButton));
+
+        // A full restart gives the second chance back.
+        Y.OyunIciOyunaBasla();
+        Kare(150);
+        Assert.Equal(1, O.YanmaSayisi);
+        Assert.True(O.IkinciSansOynaButton.GetComponent<Button>().enabled);
     }
 
     [Fact]
@@ -47,6 +53,10 @@ public class Kurallar : OyunTesti
         Assert.True(Y.Player.GetComponent<TrailRenderer>().enabled);
         Kare(5);
         Assert.True(P.position.y < 5.7f);
+        Assert.Equal(P.position.y - 3, Y.Kamera.transform.position.y, 3);
+        // The same finish completes the level again.
+        Kare(200);
+        Assert.True(Y.BolumTamamlandiPanel.activeSelf && !Y.OyunBittiPanel.activeSelf);
     }
 
     [Fact]
