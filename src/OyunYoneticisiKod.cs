@@ -221,11 +221,6 @@ public class OyunYoneticisiKod : MonoBehaviour {
         Player.GetComponent<PlayerKod>().SkorImg.gameObject.SetActive(true);
         Player.GetComponent<PlayerKod>().EnIyiSkorImg.gameObject.SetActive(false);
 
-        if (Player.GetComponent<PlayerKod>().Bolum > 1)
-        {
-            Player.GetComponent<PlayerKod>().Bolum = Player.GetComponent<PlayerKod>().Bolum;
-        }
-
         OyunYoneticisi.GetComponent<JoystickPanelKod>().YerCekimiKontrol = false;
         OyunYoneticisi.GetComponent<JoystickPanelKod>().OnMouseDown();
 
